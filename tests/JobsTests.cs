@@ -110,6 +110,15 @@ public class JobsTests : Ui
 	}
 
 	[Fact]
+	public void CalcTakesTheHeightWithAnAngleAndASide()
+	{
+		Form1 form = Start();
+		Calc(form, "h=2;C=30;a=5", "No");
+		Assert.Equal(4, Value(form, "b"), 5);
+		Assert.Equal(2.521703, Value(form, "c"), 5);
+	}
+
+	[Fact]
 	public void CalcReadsAnglesInDegreesAndMinutes()
 	{
 		Form1 form = Start();

@@ -123,7 +123,7 @@ namespace Triangulator_for_PPC
 					return "Cbc";
 				case 13:
 					return "Cac";
-				case 15:
+				case 14:
 					return "Cab";
 				case 19:
 					return "Bbc";

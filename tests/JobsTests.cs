@@ -42,23 +42,22 @@ public class JobsTests : Ui
 	public void StartOpensTheMainWindow()
 	{
 		ClearSettings();
+		Form1 started = null;
 		List<string> labels = new List<string>();
-		string title = null;
 		Timer timer = new Timer();
 		timer.Tick += delegate
 		{
 			timer.Stop();
-			Form1 form = Open<Form1>();
-			title = form.Text;
-			foreach (Control control in form.Controls)
+			started = Open<Form1>();
+			foreach (Control control in started.Controls)
 				labels.Add(control.Text);
-			Assert.NotNull(form.Icon);
-			Assert.NotNull(Get<System.Drawing.Image>(form, "backgroundImage"));
-			form.Close();
+			started.Close();
 		};
 		timer.Start();
 		typeof(Form1).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-		Assert.Equal("Triangulator V1.0", title);
+		Assert.Equal("Triangulator V1.0", started.Text);
+		Assert.NotNull(started.Icon);
+		Assert.NotNull(Get<System.Drawing.Image>(started, "backgroundImage"));
 		foreach (string label in new string[] { "A", "B", "C", "a", "b", "c", "h", "Calc", "Clear", "About", "DDD", "DMM", "DMS", "RAD" })
 			Assert.Contains(label, labels);
 	}
@@ -188,7 +187,7 @@ public class JobsTests : Ui
 		Assert.Equal(2, shown.Count);
 		Assert.StartsWith("You have only 30 more days", shown[1]);
 		Assert.NotNull(Open<Form_Register>());
-		Assert.Equal(new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day).ToShortDateString(), IdClass.GetSetting("Triangulator", "001", ""));
+		Assert.Equal(DateTime.Today.ToShortDateString(), IdClass.GetSetting("Triangulator", "001", ""));
 	}
 
 	[Fact]

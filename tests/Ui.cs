@@ -44,16 +44,6 @@ public class Ui : IDisposable
 		return Get<Control>(owner, field).Text;
 	}
 
-	public static void Enter(Form1 form, string field, string text)
-	{
-		Get<TextBox>(form, field).Text = text;
-	}
-
-	public static double Number(Form1 form, string field)
-	{
-		return double.Parse(Text(form, field));
-	}
-
 	public static List<Form> OpenForms()
 	{
 		List<Form> forms = new List<Form>();

@@ -73,6 +73,9 @@ public class JobsTests : Ui
 		Assert.Equal(46.102113, Value(form, "B"), 5);
 		Assert.Equal(73.897887, Value(form, "C"), 5);
 		Assert.Equal(2.882307, Value(form, "h"), 5);
+
+		Calc(form, "A=30;b=10;c=3");
+		Assert.Equal(138.544147, Value(form, "B"), 5);
 	}
 
 	[Fact]
@@ -99,6 +102,10 @@ public class JobsTests : Ui
 
 		shown = Calc(form, "A=30;a=1;b=4", "No", "OK");
 		Assert.StartsWith("Impossible Triangle", shown[1]);
+		Assert.Empty(Calc(form, "A=60;a=4;b=3"));
+		Assert.Equal(79.494650, Value(form, "C"), 5);
+		shown = Calc(form, "A=120;a=3;b=3.2", "OK");
+		Assert.StartsWith("Impossible Triangle", shown[0]);
 
 		foreach (string values in new string[] { "A=60;b=3", "A=60;b=3;c=4;h=1" })
 		{
@@ -131,6 +138,8 @@ public class JobsTests : Ui
 		parse_dms.dms dms = new parse_dms.dms();
 		Assert.Equal(12.5, dms.parse("N 12.5", false), 9);
 		Assert.Equal(-(34 + 30 / 60.0 + 20 / 3600.0), dms.parse("S 34 30 20.0", false), 9);
+		Assert.Equal(-34.5, dms.parse("-34 30", false), 9);
+		Answering(delegate { Assert.Equal(12.5, dms.parse("12  30", false), 9); });
 		Assert.Equal(Math.PI / 3, dms.parse("60", true), 9);
 		Assert.Equal(0, dms.parse("", true));
 
@@ -157,6 +166,8 @@ public class JobsTests : Ui
 			Assert.Equal(3, Value(form, "b"), 6);
 		}
 		Assert.Equal(3, Text(form, "FieldAngleA").Split(' ').Length);
+		Assert.Equal(-34.5, dms.parse(dms.Convert_DMS(-34.5), false), 6);
+		Assert.Equal(-34.5, dms.parse(dms.Convert_DMM(-34.5), false), 6);
 	}
 
 	[Fact]

@@ -33,6 +33,8 @@ namespace parse_dms
 				val =  0;
 			else
 			{
+				while (StrVal.IndexOf("  ") >= 0)
+					StrVal = StrVal.Replace("  ", " ");
 				ParsedStr = StrVal.Split(SplitCharArray);
 				switch (ParsedStr.GetLength(0))
 				{
@@ -94,6 +96,8 @@ namespace parse_dms
 				case 'W':
 					ddd_rad = -1; break;
 				case 'S':
+					ddd_rad = -1; break;
+				case '-':
 					ddd_rad = -1; break;
 			}			
 			if(ddd_rad!=0)
@@ -158,6 +162,8 @@ namespace parse_dms
 		{
 			if (DDDval == 0)
 				return "";
+			if (DDDval < 0)
+				return "-" + Convert_DMM(-DDDval);
 
 			string Iout, Fout;
 			int d;
@@ -191,6 +197,8 @@ namespace parse_dms
 		{
 			if (DDDval == 0)
 				return "";
+			if (DDDval < 0)
+				return "-" + Convert_DMS(-DDDval);
 			string Iout,Fout;
 			int d,m;
 			double s;

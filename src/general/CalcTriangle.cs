@@ -23,7 +23,7 @@ namespace general
 		public void Given_TwoSidesOneInclAngle(double A, double bb, double cc, out double aa, out double B, out double C)
 		{
 			aa =  Math.Sqrt(bb * bb + cc * cc - Math.Cos(A) * 2*bb*cc);
-			B = Math.Asin(bb*Math.Sin(A)/aa);
+			B = Math.Acos((aa * aa + cc * cc - bb * bb) / (2*aa*cc));
 			C = (3.1415926535897931);
 			C = C-A-B;
 		}
@@ -60,7 +60,7 @@ namespace general
 			{
 				double tmpRes2 = bb * Math.Sin(A)/aa;
 				string maxAngle, s;
-				if (tmpRes2>1 || tmpRes2<-1)
+				if (tmpRes2>1 || tmpRes2<-1 || (aa <= bb && A >= (3.1415926535897931)/2))
 				{
 					tmpRes = 20.23234;
 					maxAngle = tmpRes.ToString();
@@ -77,10 +77,12 @@ namespace general
 				else
 				{
 					s = "More than one solution exists.  Press YES to display solution 1 or NO to display solution 2.";
-					DialogResult dr = MessageBox.Show(s, "Choose option",
-						MessageBoxButtons.YesNo,
-						MessageBoxIcon.Question,
-						MessageBoxDefaultButton.Button1);
+					DialogResult dr = DialogResult.Yes;
+					if (bb > aa)
+						dr = MessageBox.Show(s, "Choose option",
+							MessageBoxButtons.YesNo,
+							MessageBoxIcon.Question,
+							MessageBoxDefaultButton.Button1);
 					if (dr == DialogResult.Yes)
 					{
 						B = Math.Asin(tmpRes2);

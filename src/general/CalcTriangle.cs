@@ -24,13 +24,11 @@ namespace general
 		{
 			aa =  Math.Sqrt(bb * bb + cc * cc - Math.Cos(A) * 2*bb*cc);
 			B = Math.Acos((aa * aa + cc * cc - bb * bb) / (2*aa*cc));
-			C = (3.1415926535897931);
-			C = C-A-B;
+			C = Math.PI-A-B;
 		}
 		public void Given_TwoAnglesOneInclSide(double aa, double B, double C, out double bb, out double cc, out double A)
 		{
-			A = (3.1415926535897931);
-			A = A-B-C;
+			A = Math.PI-B-C;
 			bb = aa * Math.Sin(B)/Math.Sin(A);
 			cc = aa * Math.Sin(C)/Math.Sin(A);
 		}
@@ -53,14 +51,13 @@ namespace general
 			double tmpRes = Math.Sin(A) * Math.Sin(bb) / Math.Sin(aa);
 			if (tmpRes == 1)
 			{
-				B = (3.1415926535897931);
-				B = B/2;
+				B = Math.PI/2;
 			}
 			else
 			{
 				double tmpRes2 = bb * Math.Sin(A)/aa;
 				string maxAngle, s;
-				if (tmpRes2>1 || tmpRes2<-1 || (aa <= bb && A >= (3.1415926535897931)/2))
+				if (tmpRes2>1 || tmpRes2<-1 || (aa <= bb && A >= Math.PI/2))
 				{
 					tmpRes = 20.23234;
 					maxAngle = tmpRes.ToString();
@@ -89,23 +86,19 @@ namespace general
 					}
 					else
 					{
-						B = (3.1415926535897931);
-						B = B - Math.Asin(tmpRes2);
+						B = Math.PI - Math.Asin(tmpRes2);
 					}
 				}
 			}
-			C = (3.1415926535897931);
-			C = C - A-B;
+			C = Math.PI - A-B;
 			cc = aa * Math.Sin(C)/Math.Sin(A);
 			return 0;
 		}
 		public void Given_TwoAnglesNonInclSide(double aa, double A, double B, out double bb, out double cc, out double C)
 		{
-			double tC = (3.1415926535897931);
-			tC = tC-A-B;
-			cc = aa * Math.Sin(tC)/Math.Sin(A);
+			C = Math.PI-A-B;
+			cc = aa * Math.Sin(C)/Math.Sin(A);
 			bb = aa * Math.Sin(B)/Math.Sin(A);
-			C = tC;
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Triangulator_for_PPC
 		public double SideC;
 		public double Height;
 		public int CurrentSelInd;
-		public bool covertedOnce = false;
+		public bool convertedOnce = false;
 
 		public void CalcNow()
 		{

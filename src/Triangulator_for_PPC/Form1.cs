@@ -320,7 +320,7 @@ namespace Triangulator_for_PPC
 			ShowDemoVersionMessage();
 
 			//there are no (values) entered into any fields that would need re-converting
-			c.covertedOnce = true;
+			c.convertedOnce = true;
 
 			if(NrOfGivenParameters<3 || NrOfGivenParameters>3)
 			{
@@ -330,19 +330,19 @@ namespace Triangulator_for_PPC
 				return;
 			}
 
-			bool IsTrue = false;
+			bool ConvertDegToRad = false;
 			if (PrefsCheckboxRad.Checked == true)
-				IsTrue=false;
+				ConvertDegToRad=false;
 			else
-				IsTrue=true;
+				ConvertDegToRad=true;
 
-			c.AngleA = Tparse.parse(FieldAngleA.Text, IsTrue);
-			c.AngleB = Tparse.parse(FieldAngleB.Text, IsTrue);
-			c.AngleC = Tparse.parse(FieldAngleC.Text, IsTrue);
-			c.SideA = Tparse.parse(FieldSideA.Text, IsTrue);
-			c.SideB = Tparse.parse(FieldSideB.Text, IsTrue);
-			c.SideC = Tparse.parse(FieldSideC.Text, IsTrue);
-			c.Height = Tparse.parse(FieldHeight.Text, IsTrue);
+			c.AngleA = Tparse.parse(FieldAngleA.Text, ConvertDegToRad);
+			c.AngleB = Tparse.parse(FieldAngleB.Text, ConvertDegToRad);
+			c.AngleC = Tparse.parse(FieldAngleC.Text, ConvertDegToRad);
+			c.SideA = Tparse.parse(FieldSideA.Text, ConvertDegToRad);
+			c.SideB = Tparse.parse(FieldSideB.Text, ConvertDegToRad);
+			c.SideC = Tparse.parse(FieldSideC.Text, ConvertDegToRad);
+			c.Height = Tparse.parse(FieldHeight.Text, ConvertDegToRad);
 
 			c.CalcNow();
 			Display_All();
@@ -453,7 +453,7 @@ namespace Triangulator_for_PPC
 
 
 			//there are no (values) entered into any fields that would need re-converting
-			c.covertedOnce = true;
+			c.convertedOnce = true;
 
 			if(NrOfGivenParameters<3 || NrOfGivenParameters>3)
 			{
@@ -463,19 +463,19 @@ namespace Triangulator_for_PPC
 				return;
 			}
 
-			bool IsTrue = false;
+			bool ConvertDegToRad = false;
 			if (PrefsCheckboxRad.Checked == true)
-				IsTrue=false;
+				ConvertDegToRad=false;
 			else
-				IsTrue=true;
+				ConvertDegToRad=true;
 
-			c.AngleA = Tparse.parse(FieldAngleA.Text, IsTrue);
-			c.AngleB = Tparse.parse(FieldAngleB.Text, IsTrue);
-			c.AngleC = Tparse.parse(FieldAngleC.Text, IsTrue);
-			c.SideA = Tparse.parse(FieldSideA.Text, IsTrue);
-			c.SideB = Tparse.parse(FieldSideB.Text, IsTrue);
-			c.SideC = Tparse.parse(FieldSideC.Text, IsTrue);
-			c.Height = Tparse.parse(FieldHeight.Text, IsTrue);
+			c.AngleA = Tparse.parse(FieldAngleA.Text, ConvertDegToRad);
+			c.AngleB = Tparse.parse(FieldAngleB.Text, ConvertDegToRad);
+			c.AngleC = Tparse.parse(FieldAngleC.Text, ConvertDegToRad);
+			c.SideA = Tparse.parse(FieldSideA.Text, ConvertDegToRad);
+			c.SideB = Tparse.parse(FieldSideB.Text, ConvertDegToRad);
+			c.SideC = Tparse.parse(FieldSideC.Text, ConvertDegToRad);
+			c.Height = Tparse.parse(FieldHeight.Text, ConvertDegToRad);
 
 			c.CalcNow();
 			Display_All();
@@ -599,54 +599,54 @@ namespace Triangulator_for_PPC
 
 		private void PrefsCheckboxRad_CheckedChanged_1(object sender, System.EventArgs e)
 		{
-			if (c.covertedOnce == false)
+			if (c.convertedOnce == false)
 			{
 				ReadAllFields();
 				c.CurrentSelInd = 1;
 				Display_All();
-				c.covertedOnce = true;
+				c.convertedOnce = true;
 			}
 			else
-				c.covertedOnce = false;//reset the flag now, using it this time around
+				c.convertedOnce = false;//reset the flag now, using it this time around
 		}
 
 		private void PrefsCheckboxDDD_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (c.covertedOnce == false)
+			if (c.convertedOnce == false)
 			{
 				ReadAllFields();
 				c.CurrentSelInd = 2;
 				Display_All();
-				c.covertedOnce = true;
+				c.convertedOnce = true;
 			}
 			else
-				c.covertedOnce = false;//reset the flag now, using it this time around
+				c.convertedOnce = false;//reset the flag now, using it this time around
 		}
 
 		private void PrefsCheckboxDDM_CheckedChanged_1(object sender, System.EventArgs e)
 		{
-			if (c.covertedOnce == false)
+			if (c.convertedOnce == false)
 			{
 				ReadAllFields();
 				c.CurrentSelInd = 3;
 				Display_All();
-				c.covertedOnce = true;
+				c.convertedOnce = true;
 			}
 			else
-				c.covertedOnce = false;//reset the flag now, using it this time around
+				c.convertedOnce = false;//reset the flag now, using it this time around
 		}
 
 		private void PrefsCheckboxDMS_CheckedChanged_1(object sender, System.EventArgs e)
 		{
-			if (c.covertedOnce == false)
+			if (c.convertedOnce == false)
 			{
 				ReadAllFields();
 				c.CurrentSelInd = 4;
 				Display_All();
-				c.covertedOnce = true;
+				c.convertedOnce = true;
 			}
 			else
-				c.covertedOnce = false;//reset the flag now, using it this time around
+				c.convertedOnce = false;//reset the flag now, using it this time around
 		}
 
 		private void buttonAbout_Click(object sender, System.EventArgs e)

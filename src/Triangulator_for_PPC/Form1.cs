@@ -388,26 +388,19 @@ namespace Triangulator_for_PPC
 			int NoOfParamsGiven = 0;
 
 			//purge removing spaces infront and behind the value
-			string sa1value = FieldSideA.Text;
-			FieldSideA.Text = sa1value.Trim();
+			FieldSideA.Text = FieldSideA.Text.Trim();
 
-			string sa2value = FieldSideB.Text;
-			FieldSideB.Text = sa2value.Trim();
+			FieldSideB.Text = FieldSideB.Text.Trim();
 
-			string sa3value = FieldSideC.Text;
-			FieldSideC.Text = sa3value.Trim();
+			FieldSideC.Text = FieldSideC.Text.Trim();
 
-			string a1value = FieldAngleA.Text;
-			FieldAngleA.Text = a1value.Trim();
+			FieldAngleA.Text = FieldAngleA.Text.Trim();
 
-			string a2value = FieldAngleB.Text;
-			FieldAngleB.Text = a2value.Trim();
+			FieldAngleB.Text = FieldAngleB.Text.Trim();
 
-			string a3value = FieldAngleC.Text;
-			FieldAngleC.Text = a3value.Trim();
+			FieldAngleC.Text = FieldAngleC.Text.Trim();
 
-			string hvalue = FieldHeight.Text;
-			FieldHeight.Text = hvalue.Trim();
+			FieldHeight.Text = FieldHeight.Text.Trim();
 
 			if(FieldSideA.Text != "")
 				NoOfParamsGiven++;
@@ -511,8 +504,6 @@ namespace Triangulator_for_PPC
 
 		private void Display_All()
 		{
-			parse_dms.dms Tparse = new parse_dms.dms();
-
 			if (PrefsCheckboxRad.Checked == true)
 			{
 				if (c.AngleA==0)

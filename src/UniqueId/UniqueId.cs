@@ -129,11 +129,11 @@ namespace Unique_Id
 			if (hkey.ValueCount == 0)
 			{
 				hkey.SetValue(keyName, defaultval);
-				returnVal = (Object)hkey.GetValue(keyName);
+				returnVal = hkey.GetValue(keyName);
 			}
 			else
 			{
-				returnVal =  (Object)hkey.GetValue(keyName);
+				returnVal =  hkey.GetValue(keyName);
 			}
 			hkey.Close();
 

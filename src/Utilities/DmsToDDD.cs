@@ -170,7 +170,7 @@ namespace parse_dms
 			double m;
 
 			d = (int)DDDval;
-			m = (double)(DDDval - d) * 60;
+			m = (DDDval - d) * 60;
 
 			try
 			{
@@ -205,7 +205,7 @@ namespace parse_dms
 
 			d = (int)DDDval;
 			m = (int)((DDDval - d) * 60);
-			s = (double)((DDDval - d) * 3600 - m * 60);
+			s = (DDDval - d) * 3600 - m * 60;
 
 			try
 			{
